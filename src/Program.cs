@@ -27,18 +27,10 @@ namespace ShutdownProg
         tForm.Font = tOptions.m_tFont;
       }
       tOptions.m_tWindowPos.SetToForm(tForm);
-      // maximiert-Zustand vor dem Minimieren merken
-      bool bWasMaximized = tOptions.m_tWindowPos.Maximized;
-      tForm.Resize += (tSender, tArgs) =>
-      {
-        if (tForm.WindowState != FormWindowState.Minimized)
-        {
-          bWasMaximized = (tForm.WindowState == FormWindowState.Maximized);
-        }
-      };
+      // ein minimiertes Fenster behaelt den bisherigen maximiert-Zustand
       tForm.FormClosing += (tSender, tArgs) =>
       {
-        tOptions.m_tWindowPos.GetFromForm(tForm, bWasMaximized);
+        tOptions.m_tWindowPos.GetFromForm(tForm, tOptions.m_tWindowPos.Maximized);
         tOptions.SaveIniFile(tOptions.m_sIniFile);
       };
       return tForm;

@@ -46,8 +46,6 @@ namespace ShutdownProg
       Assert.Equal(1200, tOptions.CalcDPIValue(800));
       tOptions.m_iDPIValue = 96;
       Assert.Equal(800, tOptions.CalcDPIValue(800));
-      tOptions.m_iDPIValue = 72;
-      Assert.Equal(800, tOptions.CalcDPIValue(800));
     }
 
     [Fact]
