@@ -373,7 +373,10 @@ namespace ShutdownProg
       try
       {
         // The screen's horizontal DPI is used for both directions.
-        iDPI = (int)(System.Drawing.Graphics.FromHwnd(IntPtr.Zero)).DpiX;
+        using (System.Drawing.Graphics tGraphics = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
+        {
+          iDPI = (int)tGraphics.DpiX;
+        }
       }
       catch (Exception)
       {
