@@ -44,7 +44,7 @@ namespace ShutdownProg
       ClassOptions tOptions = new ClassOptions();
       tOptions.m_iDPIValue = 144;
       Assert.Equal(1200, tOptions.CalcDPIValue(800));
-      tOptions.m_iDPIValue = 96;
+      tOptions.m_iDPIValue = ClassOptions.SHUTDOWN_DEF_DPI;
       Assert.Equal(800, tOptions.CalcDPIValue(800));
     }
 

@@ -88,14 +88,14 @@ namespace ShutdownProg
       tOptions.m_iInterval = 42;
       tOptions.m_sParamForce = "";
       Assert.False(tOptions.LoadIniFile(TempFile()));
-      Assert.Equal(10, tOptions.m_iInterval);
+      Assert.Equal(ClassOptions.SHUTDOWN_INTERVAL_DEF_MINUTES, tOptions.m_iInterval);
       Assert.Equal(" -f", tOptions.m_sParamForce);
 
       string sFile = TempFile();
       File.WriteAllText(sFile, "CharsetInternal=no-such-charset\nInitialInterval=ten\n");
       Assert.True(tOptions.LoadIniFile(sFile));
       Assert.Equal("utf-8", tOptions.m_sCharsetInternal);
-      Assert.Equal(10, tOptions.m_iInterval);
+      Assert.Equal(ClassOptions.SHUTDOWN_INTERVAL_DEF_MINUTES, tOptions.m_iInterval);
     }
 
     [Fact]
